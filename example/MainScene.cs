@@ -7,8 +7,8 @@ using UnityEngine.UI;
 
 public static class MainScene
 {
-    // Backdrop layers sink by these per move (every second physics step), so a backdrop passes in about 30 s.
-    const float Ground1Speed = 0.012f, Ground2Speed = 0.01f, Ground3Speed = 0.008f, CloudsSpeed = 0.006f;
+    // Backdrop layers sink by these per move (every second physics step), so a backdrop passes in about 25 s.
+    const float Ground1Speed = 0.016f, Ground2Speed = 0.014f, Ground3Speed = 0.011f, CloudsSpeed = 0.008f;
 
     public static GameObject Ship { get; private set; }
     public static GameObject Controls { get; private set; }

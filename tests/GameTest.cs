@@ -43,13 +43,13 @@ public abstract class GameTest
         foreach (string command in commands) Play.Run(command);
     }
 
-    /// <summary>What the program prints while the commands run.</summary>
-    protected static string Output(params string[] commands)
+    /// <summary>What the program prints while the action runs.</summary>
+    protected static string Output(Action action)
     {
         TextWriter console = Console.Out;
         StringWriter output = new StringWriter();
         Console.SetOut(output);
-        try { Do(commands); }
+        try { action(); }
         finally { Console.SetOut(console); }
         return output.ToString();
     }
@@ -88,10 +88,10 @@ public abstract class GameTest
         return dropped;
     }
 
-    /// <summary>Runs in steps of a second until the condition holds, at most the given seconds.</summary>
+    /// <summary>Runs frame by frame until the condition holds, at most the given seconds.</summary>
     protected static bool RunUntil(Func<bool> condition, int seconds = 150)
     {
-        for (int i = 0; i < seconds && !condition(); i++) Do("wait 1");
+        for (int i = 0; i < seconds * 50 && !condition(); i++) Host.Step();
         return condition();
     }
 }

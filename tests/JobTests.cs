@@ -79,6 +79,7 @@ public class JobTests : GameTest
         Start(("DiamantScore", 2), ("HIScore_map1", 3));
         StartRun();
         Do("wait 1");
+        DropOnShip(Spawner<SpawnDiamant>().diamant);
         DropOnShip(Spawner<SpawnEnemy>().cloudStorm);
         Assert.True(ShipCollision.isNotLost);
         Assert.Contains("explosion", MainScene.Ship.GetComponent<AudioSource>().played);
@@ -86,9 +87,11 @@ public class JobTests : GameTest
         Assert.NotNull(Find("RepeatButtons"));
         Assert.InRange(Score, 9, 11);
         Assert.Equal(Score, Saved("HIScore_map1"));
-        Assert.Equal(2, Saved("DiamantScore"));
+        Assert.Equal(3, Saved("DiamantScore"));
         Assert.Equal(1, Saved("NumberStart"));
+        float shipY = MainScene.Ship.transform.position.y;
         Do("wait 1");
+        Assert.True(MainScene.Ship.transform.position.y > shipY);
         Assert.Equal(MainScene.Score.text, Find("FinalScore").GetComponent<Text>().text);
         Assert.Equal(MainScene.Score.text, Find("BestScore").GetComponent<Text>().text);
         float groundY = Find("Ground3").transform.position.y;
@@ -144,7 +147,7 @@ public class JobTests : GameTest
         Do("tap Settings");
         Assert.False(Buttons.isOpen);
         Assert.Equal("FadeOut", menu.played.Last());
-        Assert.Contains("YOUR_LEADERBOARD_ID_MAP2", Output("tap Rate"));
+        Assert.Contains("YOUR_LEADERBOARD_ID_MAP2", Output(() => Do("tap Rate")));
     }
 
     [Fact]
