@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Play
 {
@@ -97,6 +98,9 @@ public static class Play
         List<string> active = Panels.Where(name => GameObject.Find(name) != null).ToList();
         if (Buttons.isOpen) active.Add("settings open");
         Console.WriteLine("panels: " + string.Join(", ", active));
+        if (GameObject.Find("GameOver") != null)
+            Console.WriteLine("game over: score " + GameObject.Find("FinalScore").GetComponent<Text>().text
+                + ", best " + GameObject.Find("BestScore").GetComponent<Text>().text);
         if (GameObject.Find("Shop(Clone)") != null)
             Console.WriteLine("shop: ship " + SelectShip.nname + (GameObject.Find("Price") != null ? " price " + GameObject.Find("Price").GetComponent<TextMesh>().text : "")
                 + ", map " + SelectOther.nname);
