@@ -310,7 +310,7 @@ namespace UnityEngine
                 bool script = typeof(MonoBehaviour).IsAssignableFrom(t);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || (script && !f.IsPublic)) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || (script && !f.IsPublic)) continue;
                     object value = f.GetValue(from);
                     if (value != null && map.TryGetValue(value, out object inCopy)) value = inCopy;
                     f.SetValue(to, value);
