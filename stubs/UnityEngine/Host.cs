@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public const int Seed = 1;
+        public const int Seed = 26;
         internal const float FrameTime = 0.02f;
         const int DragFrames = 10;
 
