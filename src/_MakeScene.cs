@@ -17,19 +17,19 @@ public class _MakeScene : MonoBehaviour {
     void Awake() {
         ShipCollision.isNotLost = false;
         isStratosphere = false;
+        map = SavedMap();
         // StartGame looks the backdrop up by its clone name.
-        switch (PlayerPrefs.GetString("Background", "Map1")) {
-            case "Map2":
+        switch (map) {
+            case "map2":
                 Instantiate(backWinter1);
                 break;
-            case "Map3":
+            case "map3":
                 Instantiate(backNight1);
                 break;
             default:
                 Instantiate(backDay1);
                 break;
         }
-        map = SavedMap();
         noAds = PlayerPrefs.GetInt("NoADS", 0) == 1;
         // ShipCollision counts diamonds on this text and saves it back.
         diamant.text = PlayerPrefs.GetInt("DiamantScore", 0).ToString();
