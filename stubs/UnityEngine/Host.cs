@@ -195,9 +195,11 @@ namespace UnityEngine
             if (!messages.TryGetValue((type, message), out MethodInfo method))
             {
                 method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                // A message is always sent with the same arguments, so a method that cannot take them is never called.
+                if (method != null && method.GetParameters().Length != args.Length) method = null;
                 messages[(type, message)] = method;
             }
-            if (method == null || method.GetParameters().Length != args.Length) return;
+            if (method == null) return;
             try
             {
                 method.Invoke(target, args);
