@@ -192,4 +192,10 @@ public class SelectOther : MonoBehaviour {
         }
         PurchaseManager.OnPurchaseConsumable -= PurchaseManager_OnPurchaseConsumable;
     }
+
+    // A declined purchase leaves the handler subscribed; the closed shop's copy must not credit a later one.
+    void OnDestroy()
+    {
+        PurchaseManager.OnPurchaseConsumable -= PurchaseManager_OnPurchaseConsumable;
+    }
 }

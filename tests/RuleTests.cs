@@ -87,6 +87,7 @@ public class RuleTests : GameTest
         Do("drag Others -512", "tap Lents2");
         Assert.Equal("Diam1000", SelectOther.nname);
         Assert.Equal(100, PlayerPrefs.GetInt("DiamantScore"));
+        Do("tap CloseShop", "tap Shop", "drag Others -768");
         StandInStore.pays = true;
         Do("tap Lents2");
         Assert.Equal(1100, Saved("DiamantScore"));

@@ -257,6 +257,14 @@ namespace UnityEngine
             else RemoveRoot(go);
             MarkDestroyed(go);
             Refresh(go);
+            SendDestroy(go);
+        }
+
+        static void SendDestroy(GameObject go)
+        {
+            foreach (Component c in go.components.ToArray())
+                if (c is MonoBehaviour b && b.awoken) Send(b, "OnDestroy");
+            foreach (Transform child in go.transform.children.ToArray()) SendDestroy(child.gameObject);
         }
 
         static void MarkDestroyed(GameObject go)
