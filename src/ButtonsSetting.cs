@@ -22,9 +22,8 @@ public class ButtonsSetting : MonoBehaviour {
                 }
                 break;
             case "Sound":
-                // Any value but "On", including an unset key, counts as off, so the first tap
-                // turns sound on.
-                if (PlayerPrefs.GetString("Sound") == "On") {
+                // Sound starts on, so an unset key counts as on and the first tap mutes.
+                if (PlayerPrefs.GetString("Sound", "On") == "On") {
                     gameObject.GetComponent<Image>().sprite = soundOff;
                     PlayerPrefs.SetString("Sound", "Off");
                     PlayerPrefs.Save();

@@ -156,14 +156,15 @@ public class JobTests : GameTest
         Start();
         AudioMixer mixer = Find("Sound").GetComponent<ButtonsSetting>().masterMix;
         Do("tap Sound");
-        Assert.Equal("On", SavedText("Sound"));
-        Assert.True(mixer.GetFloat("masterVolume", out float volume));
-        Assert.Equal(0, volume);
-        Do("tap Sound");
         Assert.Equal("Off", SavedText("Sound"));
-        mixer.GetFloat("masterVolume", out volume);
+        Assert.True(mixer.GetFloat("masterVolume", out float volume));
         Assert.Equal(-80, volume);
         Assert.Equal("soundOff", Find("Sound").GetComponent<Image>().sprite.name);
+        Do("tap Sound");
+        Assert.Equal("On", SavedText("Sound"));
+        mixer.GetFloat("masterVolume", out volume);
+        Assert.Equal(0, volume);
+        Assert.Equal("soundOn", Find("Sound").GetComponent<Image>().sprite.name);
     }
 
     [Fact]
