@@ -94,7 +94,7 @@ public static class Play
             + ", ship x " + ship.position.x.ToString("F2", CultureInfo.InvariantCulture)
             + " tilt " + ship.rotation.eulerAngles.z.ToString("F1", CultureInfo.InvariantCulture)
             + " sprite " + ship.GetComponent<SpriteRenderer>().sprite.name
-            + ", lost " + ShipCollision.isNotLost + ", stratosphere " + _MakeScene.isStratosphere + ", map " + _MakeScene.map);
+            + ", lost " + ShipCollision.isLost + ", stratosphere " + _MakeScene.isStratosphere + ", map " + _MakeScene.map);
         List<string> active = Panels.Where(name => GameObject.Find(name) != null).ToList();
         if (Buttons.isOpen) active.Add("settings open");
         Console.WriteLine("panels: " + string.Join(", ", active));

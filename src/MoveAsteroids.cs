@@ -12,9 +12,9 @@ public class MoveAsteroids : MonoBehaviour {
 	void Update () {
         
         transform.Rotate (new Vector3 (0, 0, i));
-        // Once ShipCollision.isNotLost is true, t climbs 0.02 a frame from 0.1, easing the fall
+        // Once ShipCollision.isLost is true, t climbs 0.02 a frame from 0.1, easing the fall
         // from 0.04 per frame to zero over about 45 frames.
-        if (ShipCollision.isNotLost == false) {                      // isNotLost - это простая меткая, сообщающая об столкновении
+        if (ShipCollision.isLost == false) {                      // isLost - это простая меткая, сообщающая об столкновении
             transform.position += new Vector3(0, -4.5f * Time.deltaTime, 0);
         } else {
             t += 0.02f;

@@ -15,7 +15,7 @@ public class MoveAsteroids2 : MonoBehaviour {
 	
 	void Update () {
 		transform.Rotate (new Vector3 (0, 0, i));
-		if (ShipCollision.isNotLost == false) {                      // isNotLost - это простая меткая, сообщающая об столкновении
+		if (ShipCollision.isLost == false) {                      // isLost - это простая меткая, сообщающая об столкновении
 			transform.position += new Vector3 (velocity * Time.deltaTime, -4.5f * Time.deltaTime, 0);
 		} else {
 			t += 0.02f;

@@ -31,7 +31,7 @@ public class MoveBack2 : MonoBehaviour {
         // Movement runs on every second physics step, because step alternates between 0 and 1.
         if (step == 1)
         {
-            if (ShipCollision.isNotLost == false)
+            if (ShipCollision.isLost == false)
             {
                 // Speeds ramp from 2% to full over about 100 runs; for example, ground1 moves 0.16
                 // per run at first and up to 8.

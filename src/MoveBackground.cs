@@ -26,7 +26,7 @@ public class MoveBackground : MonoBehaviour {
     void FixedUpdate() {
         
         if (step == 1) {
-            if (ShipCollision.isNotLost == false) {
+            if (ShipCollision.isLost == false) {
                 if (i <= 1) {
                     i += 0.01f;
                     gr1 = gr1_s * i;

@@ -24,7 +24,7 @@ public class MoveBaloon : MonoBehaviour {
 	}
 
 	private void Update () {
-		if (!ShipCollision.isNotLost) {
+		if (!ShipCollision.isLost) {
 			transform.position += new Vector3(i*Time.deltaTime,-5f*Time.deltaTime,0f);
 		}else{
 			t+=0.02f;

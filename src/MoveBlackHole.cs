@@ -12,7 +12,7 @@ public class MoveBlackHole : MonoBehaviour {
 	}
 
 	private void FixedUpdate () {
-		if (!ShipCollision.isNotLost) {
+		if (!ShipCollision.isLost) {
 			transform.position = new Vector3(x + ship.transform.position.x/25f, transform.position.y-0.015f, transform.position.z);
 		}
 		if(transform.position.y < -8f){

@@ -12,7 +12,7 @@ public class MoveCloud : MonoBehaviour {
 	}
 	
 	private void Update () {
-		if (!ShipCollision.isNotLost) {
+		if (!ShipCollision.isLost) {
 			transform.position += new Vector3(0f, -11f * Time.deltaTime, 0f);
 		}
 	}

@@ -29,7 +29,7 @@ public class MoveNight1 : MonoBehaviour {
         // Movement runs on every second physics step.
         if (step == 1)
         {
-            if (ShipCollision.isNotLost == false)
+            if (ShipCollision.isLost == false)
             {
                 // i climbs 0.01 per run to about 1, so speeds grow from 2% to full, with gr1
                 // reaching 8.

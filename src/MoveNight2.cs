@@ -31,7 +31,7 @@ public class MoveNight2 : MonoBehaviour {
         // Moves on every second physics step, with speeds ramping up over about 100 runs.
         if (step == 1)
         {
-            if (ShipCollision.isNotLost == false)
+            if (ShipCollision.isLost == false)
             {
                 if (i <= 1)
                 {

@@ -8,7 +8,7 @@ public class MoveSun : MonoBehaviour {
     public float speed = 0.1f;
 
     void Update() {
-        if (!ShipCollision.isNotLost) {
+        if (!ShipCollision.isLost) {
             transform.position += new Vector3(0, -speed * Time.deltaTime, 0);
         }
     }

@@ -30,7 +30,7 @@ public class MoveWinter1 : MonoBehaviour {
         // Movement runs on every second physics step.
         if (step == 1)
         {
-            if (ShipCollision.isNotLost == false)
+            if (ShipCollision.isLost == false)
             {
                 // i grows 0.01 per run up to about 1, ramping every speed from 2% to full.
                 if (i <= 1)

@@ -42,7 +42,7 @@ public class MoveWinter2 : MonoBehaviour {
 
 	private void FixedUpdate () {
 		if (step == 1) {
-			if (!ShipCollision.isNotLost) {
+			if (!ShipCollision.isLost) {
 				// Speeds ramp in by 0.01 per processed tick until i passes 1, reaching full speed
 				// after about 100 processed ticks.
 				if (i <= 1f) {

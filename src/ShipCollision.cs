@@ -15,7 +15,7 @@ public class ShipCollision : MonoBehaviour
     /// Static, so every instance shares it; nothing in this class sets it back to false, so after a
     /// crash every later trigger, diamonds included, is ignored.
     /// </summary>
-    public static bool isNotLost = false;
+    public static bool isLost = false;
     public Text diamantText, scoreText;
     public static  Vector3 pos;
 	public GameObject repeatButtons, pauseButtons;
@@ -34,7 +34,7 @@ public class ShipCollision : MonoBehaviour
         string objName = objCollision.name;
 
         print("Хуяк");
-        if (isNotLost == false)
+        if (isLost == false)
         {
 
             // Objects are told apart by name, and Unity adds "(Clone)" to instantiated objects, so
@@ -45,7 +45,7 @@ public class ShipCollision : MonoBehaviour
                 objName == "cloudStorm(Clone)")
             {
                 audioSource.PlayOneShot(explosion);
-                isNotLost = true;
+                isLost = true;
                 StartCoroutine(repeatGame());
 
             }
@@ -59,7 +59,7 @@ public class ShipCollision : MonoBehaviour
 
 				audioSource.PlayOneShot(explosion);
 
-                isNotLost = true;
+                isLost = true;
                 StartCoroutine(repeatGame());
 
 			}

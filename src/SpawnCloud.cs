@@ -46,7 +46,7 @@ public class SpawnCloud : MonoBehaviour {
 	IEnumerator spawnBackCloud(){
 		// Runs while the game is not lost and before the stratosphere; once either changes,
 		// control falls through to the space loop below.
-		while (!ShipCollision.isNotLost && !_MakeScene.isStratosphere) {
+		while (!ShipCollision.isLost && !_MakeScene.isStratosphere) {
 			pos = new Vector3 (Random.Range (-3f, 3f), +6f, +3.5f);
 			float scale = Random.Range (0.8f, 1f);
 			cloud2.transform.localScale = new Vector3 (scale, scale, scale);
@@ -56,7 +56,7 @@ public class SpawnCloud : MonoBehaviour {
 		}
 		// Each cycle waits 6 s before and 6 s after spawning, so one space object at most every 12
 		// s.
-		while (!ShipCollision.isNotLost && _MakeScene.isStratosphere) {
+		while (!ShipCollision.isLost && _MakeScene.isStratosphere) {
 			yield return new WaitForSeconds (6f);
 			// Range(0,100) gives 0..99. Shares: BlackHole 11,
 			// Comet/Jupiter/Saturn/Galaxies/Nebula1 10 each, Nebula2-6 5 each; 96..99 spawns

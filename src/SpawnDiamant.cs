@@ -16,7 +16,7 @@ public class SpawnDiamant : MonoBehaviour {
 	IEnumerator spawn(){
 		// Checked only after each wait, so one more diamond can spawn after a loss is flagged
 		// between checks.
-		while(!ShipCollision.isNotLost) {
+		while(!ShipCollision.isLost) {
 			pos = new Vector3(Random.Range(-2.5f, 2.5f),9f,+2.5f);
 
 			Instantiate(diamant, pos, Quaternion.Euler(0f,0f,0f));

@@ -47,7 +47,7 @@ public class SpawnEnemy : MonoBehaviour {
 	}
 	//________________________________________________________________
 	IEnumerator spawn(){
-		while(!ShipCollision.isNotLost && !_MakeScene.isStratosphere ) {
+		while(!ShipCollision.isLost && !_MakeScene.isStratosphere ) {
 			// 0..99: storm cloud 46%, balloon 20%, helicopter 20%, plane 14%.
 			rand = Random.Range(0,100);
 			if(rand <= 45){
@@ -116,7 +116,7 @@ public class SpawnEnemy : MonoBehaviour {
 		}
 		// Pause between the sky phase and the first asteroid.
 		yield return new WaitForSeconds (2f);
-		while(!ShipCollision.isNotLost && _MakeScene.isStratosphere) {
+		while(!ShipCollision.isLost && _MakeScene.isStratosphere) {
 			// The flag makes the movement switch happen once.
 			if(!isScriptAsteroidChange && scoreN>=750){
 				print("change");
@@ -191,7 +191,7 @@ public class SpawnEnemy : MonoBehaviour {
 				break;
 		}
 		int hiScore = PlayerPrefs.GetInt (key, 0);
-		while(!ShipCollision.isNotLost) {
+		while(!ShipCollision.isLost) {
 			// One point per 0.1 s, i.e. ten points per second.
 			scoreN++;
 			scoreText.text=scoreN.ToString();

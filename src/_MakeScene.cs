@@ -15,7 +15,7 @@ public class _MakeScene : MonoBehaviour {
     public Text diamant;
 
     void Awake() {
-        ShipCollision.isNotLost = false;
+        ShipCollision.isLost = false;
         isStratosphere = false;
         map = SavedMap();
         // StartGame looks the backdrop up by its clone name.
@@ -44,7 +44,7 @@ public class _MakeScene : MonoBehaviour {
     void Update() {
         // The shop can change the saved map between runs.
         map = SavedMap();
-        if (!ShipCollision.isNotLost && !isStratosphere && GameObject.Find("Stars(Clone)") != null) {
+        if (!ShipCollision.isLost && !isStratosphere && GameObject.Find("Stars(Clone)") != null) {
             isStratosphere = true;
         }
     }

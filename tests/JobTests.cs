@@ -81,7 +81,7 @@ public class JobTests : GameTest
         Do("wait 1");
         DropOnShip(Spawner<SpawnDiamant>().diamant);
         DropOnShip(Spawner<SpawnEnemy>().cloudStorm);
-        Assert.True(ShipCollision.isNotLost);
+        Assert.True(ShipCollision.isLost);
         Assert.Contains("explosion", MainScene.Ship.GetComponent<AudioSource>().played);
         Assert.Null(Find("DetectClicks"));
         Assert.NotNull(Find("RepeatButtons"));
