@@ -17,10 +17,10 @@ public class SelectOther : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        Canvas h = l6.GetComponent<Canvas>();
+        Canvas canvas = l6.GetComponent<Canvas>();
 
-        h.renderMode = RenderMode.WorldSpace;
-        h.worldCamera = Camera.main;
+        canvas.renderMode = RenderMode.WorldSpace;
+        canvas.worldCamera = Camera.main;
     }
 
     void OnTriggerEnter(Collider col)

@@ -250,8 +250,7 @@ public class SelectShip : MonoBehaviour
         // ignored.
         if(Mathf.Abs(Input.mousePosition.x - startPos.x) <= 5)
         {
-            string klick = this.gameObject.name;
-            switch (klick)
+            switch (gameObject.name)
             {
                 case "Costs":
                     int scoreDiams = PlayerPrefs.GetInt("DiamantScore", 0);
@@ -319,7 +318,7 @@ public class SelectShip : MonoBehaviour
     {
         showMe.SetActive(true);
         yield return new WaitForSeconds(1.5f);
-        ShowOptions options = new ShowOptions { resultCallback = AdCallbackhanler };
+        ShowOptions options = new ShowOptions { resultCallback = AdCallbackHandler };
         Advertisement.Show("rewardedVideo", options);
         showMe.SetActive(false);
 
@@ -328,7 +327,7 @@ public class SelectShip : MonoBehaviour
     /// <summary>
     /// Only a finished ad unlocks; skipped or failed ads change nothing and charge nothing.
     /// </summary>
-    void AdCallbackhanler(ShowResult result)
+    void AdCallbackHandler(ShowResult result)
     {
         switch (result)
         {
