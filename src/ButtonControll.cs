@@ -6,7 +6,7 @@ using UnityEngine;
 public class ButtonControll : MonoBehaviour {
 
 	public GameObject ship;
-	private Transform rBody;
+	private Transform shipTransform;
 	public GameObject bLeft;
 	public GameObject bRight;
 	private bool pressLeft, pressRight;
@@ -14,7 +14,7 @@ public class ButtonControll : MonoBehaviour {
 	private float velSpeed = 0.02f;
 
 	void OnEnable() {
-		rBody = ship.transform;
+		shipTransform = ship.transform;
 		bLeft.SetActive (true);
 		bRight.SetActive (true);
 	}
@@ -31,7 +31,7 @@ public class ButtonControll : MonoBehaviour {
 	void FixedUpdate () {
 
 		if (pressLeft) {
-			if (rBody.position.x > -2.3f) {
+			if (shipTransform.position.x > -2.3f) {
 				if (velocity > -0.09f)
 					velocity -= velSpeed;
 			} else {
@@ -40,9 +40,9 @@ public class ButtonControll : MonoBehaviour {
 					velocity += velSpeed;
 				}
 			}
-			rBody.position += new Vector3 (velocity, 0, 0);
+			shipTransform.position += new Vector3 (velocity, 0, 0);
 		} else if(pressRight) {
-			if (rBody.position.x < 2.3f) {
+			if (shipTransform.position.x < 2.3f) {
 				if (velocity < 0.09f) {
 					velocity += velSpeed;
 				}
@@ -51,7 +51,7 @@ public class ButtonControll : MonoBehaviour {
 					velocity -= velSpeed;
 				}
 			}
-			rBody.position += new Vector3 (velocity, 0, 0);
+			shipTransform.position += new Vector3 (velocity, 0, 0);
 
 		} else {
 			if (velocity != 0) {
@@ -59,12 +59,12 @@ public class ButtonControll : MonoBehaviour {
 					velocity -= velSpeed;
 				else
 					velocity += velSpeed;
-				rBody.position += new Vector3 (velocity, 0, 0);
+				shipTransform.position += new Vector3 (velocity, 0, 0);
 			}
 		
 		}
 		// A speed of 0.10 tilts the ship to -7 degrees.
-		rBody.rotation = Quaternion.Euler (0, 0, -velocity * 70);
+		shipTransform.rotation = Quaternion.Euler (0, 0, -velocity * 70);
 	}
 
 
