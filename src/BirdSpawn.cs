@@ -19,7 +19,7 @@ public class BirdSpawn : MonoBehaviour {
         while (true)
         {
             Vector3 pos = new Vector3(Random.Range(-1.500f, 1.500f), Random.Range(-1f, -3f) + gameObject.transform.position.y, Random.Range(2.5f, 3.5f));
-            GameObject bird = Instantiate(birdPrefab, pos, Quaternion.Euler(0, 0, 0)) as GameObject;
+            GameObject bird = Instantiate(birdPrefab, pos, Quaternion.Euler(0, 0, 0));
             bird.transform.parent = gameObject.transform;
             yield return new WaitForSeconds(Random.Range(0.5f, 1.5f));
         }

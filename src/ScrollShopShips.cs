@@ -27,13 +27,13 @@ public class ScrollShopShips : MonoBehaviour
         if (fingerUp == true)
         {
             // Past either end the strip jumps straight to the limit instead of easing.
-            if (ships.transform.position.x > -0f)
+            if (ships.transform.position.x > 0f)
             {
                 ships.transform.position = new Vector3(0, ships.transform.position.y, ships.transform.position.z);
             }
             else if (ships.transform.position.x > -0.75f && ships.transform.position.x <= 0f)
             {
-                ships.transform.position = Vector3.MoveTowards(ships.transform.position, new Vector3( -0, ships.transform.position.y, ships.transform.position.z), Time.deltaTime * 10);
+                ships.transform.position = Vector3.MoveTowards(ships.transform.position, new Vector3( 0, ships.transform.position.y, ships.transform.position.z), Time.deltaTime * 10);
             }
             else if (ships.transform.position.x < -0.75f && ships.transform.position.x > -1.5f)
             {

@@ -73,7 +73,7 @@ public class ShipCollision : MonoBehaviour
                 // this throws.
                 diamantText.text = ( int.Parse(diamantText.text) + 1).ToString();
                 pos = transform.position;
-                objCollision.gameObject.GetComponent<MoveDiamantToShip>().enabled = true;
+                objCollision.GetComponent<MoveDiamantToShip>().enabled = true;
             }
         }
 

@@ -181,9 +181,8 @@ public class ShopBackground : MonoBehaviour
                 audioSource.clip = day;
                 // Restarts the scene music with the clip for the chosen background.
                 audioSource.PlayDelayed(0);
-                Camera.main.GetComponent<Camera>().backgroundColor = new Color(0.408f, 0.820f, 0.831f, 1);
-                Color white;
-                white = new Color(1f, 1f, 1f);
+                Camera.main.backgroundColor = new Color(0.408f, 0.820f, 0.831f, 1);
+                Color white = new Color(1f, 1f, 1f);
                 ground1.GetComponent<SpriteRenderer>().sprite = dg1;
                 ground2.GetComponent<SpriteRenderer>().sprite = dg2;
                 place1.GetComponent<SpriteRenderer>().sprite = dp1;
@@ -202,7 +201,7 @@ public class ShopBackground : MonoBehaviour
                 Instantiate(backWinter);
                 audioSource.clip = winter;
                 audioSource.PlayDelayed(0);
-                Camera.main.GetComponent<Camera>().backgroundColor = new Color(0.408f, 0.820f, 0.831f, 1);
+                Camera.main.backgroundColor = new Color(0.408f, 0.820f, 0.831f, 1);
                 white = new Color(1f, 1f, 1f);
                 ground1.GetComponent<SpriteRenderer>().sprite = wg1;
                 ground2.GetComponent<SpriteRenderer>().sprite = wg2;
@@ -224,7 +223,7 @@ public class ShopBackground : MonoBehaviour
                 Instantiate(backNight);
                 audioSource.clip = night;
                 audioSource.PlayDelayed(0);
-                Camera.main.GetComponent<Camera>().backgroundColor = new Color(0.071f, 0.102f, 0.153f, 1);
+                Camera.main.backgroundColor = new Color(0.071f, 0.102f, 0.153f, 1);
                 Color nightColor = new Color(0.41f, 0.43f, 0.84f);
                 ground1.GetComponent<SpriteRenderer>().sprite = dg1;
                 ground2.GetComponent<SpriteRenderer>().sprite = dg2;

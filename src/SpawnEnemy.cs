@@ -93,9 +93,8 @@ public class SpawnEnemy : MonoBehaviour {
 					value=3f;
 				}
 				pos = new Vector3(value,9f,+2.5f);
-				float rotation;
 				// A plane entering from the left is turned 180° about Y so it faces the other way.
-				rotation = value == -3f ? 180f : 0f;
+				float rotation = value == -3f ? 180f : 0f;
 
 				float scale = Random.Range(0.9f, 1.1f);
 				plane.transform.localScale = new Vector3(scale, scale, scale);
@@ -161,10 +160,9 @@ public class SpawnEnemy : MonoBehaviour {
 				ast5.transform.localScale = new Vector3(scale, scale, scale);
 				Instantiate(ast5, pos, Quaternion.Euler(0f,0f,Random.Range(0f,360f)));
 			}
-			float time;
 			// The score is capped at 800, so the base wait falls from 1 s to 0; e.g. score 200
 			// gives 0.75 s, and any score from 800 up gives 0.
-			time = 1f - (scoreN >= 800f ? 800f : scoreN)/800f;
+			float time = 1f - (scoreN >= 800f ? 800f : scoreN)/800f;
 
 			if(rand<=75){
 				// Large asteroids (ast4, ast5) get a longer minimum gap.
@@ -215,8 +213,7 @@ public class SpawnEnemy : MonoBehaviour {
 	}
 	//________________________________________________________________
 	IEnumerator hiScorePlayMusic(){
-		AudioSource audioSource;
-		audioSource = text.GetComponent<AudioSource>();
+		AudioSource audioSource = text.GetComponent<AudioSource>();
 		// 0.02 per 0.1 s takes about 5 s from silence to full volume.
 		while(audioSource.volume < 1f){ //transition
 			audioSource.volume += 0.02f;
