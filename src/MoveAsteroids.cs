@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class MoveAsteroids : MonoBehaviour {
 
-    float i;
+    float spin;
     float t = 0.1f;
 
     void Start () {
-        i = Random.Range(-3f, 3f);
+        spin = Random.Range(-3f, 3f);
     }
 	
 	void Update () {
         
-        transform.Rotate (new Vector3 (0, 0, i));
+        transform.Rotate (new Vector3 (0, 0, spin));
         // Once ShipCollision.isLost is true, t climbs 0.02 a frame from 0.1, easing the fall
         // from 0.04 per frame to zero over about 45 frames.
         if (ShipCollision.isLost == false) {                      // isLost - это простая меткая, сообщающая об столкновении

@@ -2,19 +2,19 @@ using UnityEngine;
 
 public class MoveAsteroids2 : MonoBehaviour {
 
-	float i;
+	float spin;
 	float velocity;
 	float t = 0.1f;
 
 	void Start () {
-		i = Random.Range (-3f, 3f);
+		spin = Random.Range (-3f, 3f);
 		// Sideways drift runs opposite to the spin at half its value, up to 1.5 units a second,
 		// and keeps going after the crash.
-		velocity = -i * 0.5f;
+		velocity = -spin * 0.5f;
 	}
 	
 	void Update () {
-		transform.Rotate (new Vector3 (0, 0, i));
+		transform.Rotate (new Vector3 (0, 0, spin));
 		if (ShipCollision.isLost == false) {                      // isLost - это простая меткая, сообщающая об столкновении
 			transform.position += new Vector3 (velocity * Time.deltaTime, -4.5f * Time.deltaTime, 0);
 		} else {
